@@ -239,6 +239,7 @@ namespace Torvoza.Wms
         private void WMS_BoxAdjustForm1_Load(object sender, EventArgs e)
         {
             ToolbarSetting();
+            InitStatusBar();
             MakeBoxsDataSet();
             goodsIntegrateInputer1.barcodeScan1.ScanType = ScanEnum.Size;
             goodsIntegrateInputer1.barcodeScan1.IsPackCheckBeforeScan = true;
@@ -456,11 +457,11 @@ namespace Torvoza.Wms
                     // the count already in the box.
                     int oldnums = ConvertService.ConvertToInt(ConvertService.ConvertToInt(drBox["Quantity"]) - goodsIntegrateInputer1.barcodeScan1.Quantity);
                     string oldstr = oldnums.ToString().Substring(1);
-                    // A running removal of 5 against a box count of 4 is refused. Unlike the other
-                    // refusals, this return leaves scanArgs.Cancel unset.
+                    // A running removal of 5 against a box count of 4 is refused.
                     if (ConvertService.ConvertToInt(oldstr) > count)
                     {
                         BusinessCommon.PlaySound("Ware_BarcodeError", "Ware_BarcodeErrorFile", goodsIntegrateInputer1.barcodeScan1.WarehouseNo, "该货号已超出该箱的数量，请检查！");
+                        scanArgs.Cancel = true;
                         return;
                     }
                     drBox["Quantity"] = ConvertService.ConvertToInt(drBox["Quantity"]) - goodsIntegrateInputer1.barcodeScan1.Quantity;
