@@ -91,7 +91,7 @@ namespace Torvoza.Wms
 
             // The grid's pending edit must be committed before saving, or a just-typed Quantity
             // would not be sent.
-            BindingContext[_DsBoxDet.Tables["BoxDetail"]].EndCurrentEdit();            
+            BindingContext[_DsBoxDet, "BoxDetail"].EndCurrentEdit();
             Agent.WMS_Boxes.SaveDetail(_DsBoxDet, GlobalObject.UserID);
 
             // Label changes are saved only when at least one label was scanned. They are saved
@@ -105,6 +105,7 @@ namespace Torvoza.Wms
             string savedBoxNo = txtBoxNo.Text.Trim();
             txtBoxNo.Text = "";
             _DsBoxDet.Tables["BoxDetail"].Rows.Clear();
+            _DsGoodsLabel.Clear();
             txtBoxNo.Focus();
 
             string BillID = "";
@@ -379,10 +380,12 @@ namespace Torvoza.Wms
             // false for every non-label scan.
             bool drHadExistsBox = drGoodsLabel != null ? drGoodsLabel["BoxNo"].ToString() == txtBoxNo.Text.Trim() : false;
 
-            // Removing by label is allowed only for a label that sits in this box.
-            if (goodsIntegrateInputer1.barcodeScan1.IsLabelScan && !drHadExistsBox && rdgOption.SelectedIndex != 0)
+            // Removing by label is allowed only for a label that sits in this box, and adding only
+            // for a label that is in no box.
+            if (goodsIntegrateInputer1.barcodeScan1.IsLabelScan && (rdgOption.SelectedIndex != 0 ? !drHadExistsBox : drGoodsLabel != null))
             {
-                BusinessCommon.PlaySound("Ware_BarcodeError", "Ware_BarcodeErrorFile", goodsIntegrateInputer1.barcodeScan1.WarehouseNo, "扫描标签不存在该箱");
+                BusinessCommon.PlaySound("Ware_BarcodeError", "Ware_BarcodeErrorFile", goodsIntegrateInputer1.barcodeScan1.WarehouseNo,
+                    rdgOption.SelectedIndex != 0 ? "扫描标签不存在该箱" : "扫描标签已装箱");
                 scanArgs.Cancel = true;
                 return;
             }
@@ -404,8 +407,9 @@ namespace Torvoza.Wms
             {
                 if (rdgOption.SelectedIndex == 0)
                 {
-                    // The label's box and status are changed on the fetched copy and merged into
-                    // _DsGoodsLabel. Nothing is written until save calls UpdateGoodsLabelByBatch.
+                    // The label's box and status are changed on the fetched copy, which is merged
+                    // into _DsGoodsLabel once the scan has passed the quantity checks. Nothing is
+                    // written until save calls UpdateGoodsLabelByBatch.
                     dsGoodsLabel.Tables[0].Rows[0]["BoxNo"] = txtBoxNo.Text.Trim();
                     dsGoodsLabel.Tables[0].Rows[0]["LabelStatus"] = EipConstant.GoodsLabelStatus_ToBeSend;
                 }
@@ -414,7 +418,6 @@ namespace Torvoza.Wms
                     dsGoodsLabel.Tables[0].Rows[0]["BoxNo"] = string.Empty;
                     dsGoodsLabel.Tables[0].Rows[0]["LabelStatus"] = EipConstant.GoodsLabelStatus_Stock;
                 }
-                _DsGoodsLabel.Merge(dsGoodsLabel);
             }
 
             if (goodsIntegrateInputer1.barcodeScan1.IsByNeatCodeScan)
@@ -452,11 +455,10 @@ namespace Torvoza.Wms
                 else
                 {
                     // In remove mode this is the row's running quantity minus this scan. For
-                    // example, Quantity -2 minus a scan of 3 gives -5. Substring(1) then drops the
-                    // leading minus sign, leaving "5", so the removed total can be compared with
-                    // the count already in the box.
+                    // example, Quantity -2 minus a scan of 3 gives -5. Negating it gives "5", so
+                    // the removed total can be compared with the count already in the box.
                     int oldnums = ConvertService.ConvertToInt(ConvertService.ConvertToInt(drBox["Quantity"]) - goodsIntegrateInputer1.barcodeScan1.Quantity);
-                    string oldstr = oldnums.ToString().Substring(1);
+                    string oldstr = (-oldnums).ToString();
                     // A running removal of 5 against a box count of 4 is refused.
                     if (ConvertService.ConvertToInt(oldstr) > count)
                     {
@@ -479,6 +481,8 @@ namespace Torvoza.Wms
                 // to OldNumber plus Quantity, so a removal shows as a negative Quantity.
                 drBox["OldNumber"] = count;
             }
+            if (goodsIntegrateInputer1.barcodeScan1.IsLabelScan)
+                _DsGoodsLabel.Merge(dsGoodsLabel);
         }
 
         /// <summary>
@@ -503,6 +507,7 @@ namespace Torvoza.Wms
             // This reads the first row of the first table, so SelectBoxData must return at least
             // one row for the typed box number.
             int boxQty = ConvertService.ConvertToInt(ds.Tables[0].Rows[0]["Quantity"]);
+            int firstNewRow = _DsBoxDet.Tables["BoxDetail"].Rows.Count;
             for (int iIndex = 0; iIndex < sizeArray.Length; iIndex++)
             {
                 // drSize is a fresh detached row, so its Quantity starts as DBNull. ConvertToInt
@@ -526,6 +531,9 @@ namespace Torvoza.Wms
                     if (ConvertService.ConvertToInt(oldstr) > boxQty)
                     {
                         BusinessCommon.ShowMessage(LanguageManager.GetLanguage(LanguageMenuCategory.Message, Assembly.GetName().Name, "该货号已超出该箱的数量，请检查！"), "");
+                        // The rows this scan added for the earlier sizes are taken back.
+                        while (_DsBoxDet.Tables["BoxDetail"].Rows.Count > firstNewRow)
+                            _DsBoxDet.Tables["BoxDetail"].Rows.RemoveAt(firstNewRow);
                         return;
                     }
                     drSize["Quantity"] = ConvertService.ConvertToInt(drSize["Quantity"]) - goodsIntegrateInputer1.barcodeScan1.Quantity;
@@ -544,7 +552,8 @@ namespace Torvoza.Wms
                 // argument and reads only the radio group, so this value depends only on the
                 // current mode.
                 drSize["Operation"] = Operation(ConvertService.ConvertToString(drBox["Operation"]));
-                drSize["OldNumber"] = count;
+                drSize["OldNumber"] = Agent.WMS_Boxes.SelectCount(goodsIntegrateInputer1.barcodeScan1.GoodsNo, goodsIntegrateInputer1.barcodeScan1.ColorID,
+                    goodsIntegrateInputer1.barcodeScan1.LongNo, sizeFieldStr, txtBoxNo.Text);
                 // The row is added by its ItemArray, so a copy is stored and drSize stays
                 // detached. Each size becomes a separate new row, never merged with existing rows.
                 _DsBoxDet.Tables["BoxDetail"].Rows.Add(drSize.ItemArray);

@@ -97,14 +97,26 @@ namespace Torvoza.Wms.Tests
             OpenBox("TB1");
             Assert.Empty(Scan("TL1"));
             Assert.Equal(new[] { "该标签已扫入，不能继续。" }, Scan("TL1"));
+            Assert.Equal(new[] { "扫描标签已装箱" }, Scan("TL3"));
             Press(Form, Keys.F9);
             Assert.Equal(new[] { "扫描标签不存在该箱" }, Scan("TL1"));
             Assert.Empty(Scan("TL2"));
             Assert.Equal(new object[] { 1, -1 }, Lines.Rows.Cast<DataRow>().Select(r => r["Quantity"]));
             Assert.Equal(new[] { "保存成功！" }, ClickToolbar("保存"));
-            DataTable labels = DbHelper.Query("select LabelNo, BoxNo, LabelStatus from GoodsLabel where LabelNo like 'TL%' order by LabelNo");
-            Assert.Equal(new[] { "TL1 TB1 2", "TL2  1" }, labels.Rows.Cast<DataRow>().Select(r => string.Join(" ", r.ItemArray)));
+            Assert.Equal(new[] { "TL1 TB1 2", "TL2  1", "TL3 TB6 2" }, Labels());
             Assert.Equal(1, Count("S3"));
+
+            SetBox("TB1");
+            Assert.Empty(Scan("T-NEAT"));
+            Assert.Equal(new[] { "该货号已超出该箱的数量，请检查！" }, Scan("TL1"));
+            ClickToolbar("保存");
+            Assert.Equal(new[] { "TL1 TB1 2", "TL2  1", "TL3 TB6 2" }, Labels());
+        }
+
+        private static string[] Labels()
+        {
+            DataTable labels = DbHelper.Query("select LabelNo, BoxNo, LabelStatus from GoodsLabel where LabelNo like 'TL%' order by LabelNo");
+            return labels.Rows.Cast<DataRow>().Select(r => string.Join(" ", r.ItemArray)).ToArray();
         }
 
         [Fact]
@@ -112,10 +124,11 @@ namespace Torvoza.Wms.Tests
         {
             OpenBox("TB1");
             Assert.Empty(Scan("T-NEAT", 2));
-            Assert.Equal(new[] { "38 S1 2", "39 S2 2", "40 S3 2" },
-                Lines.Rows.Cast<DataRow>().Select(r => r["Size"] + " " + r["SizeFieldName"] + " " + r["Quantity"]));
+            Assert.Equal(new[] { "38 S1 2 5", "39 S2 2 0", "40 S3 2 1" },
+                Lines.Rows.Cast<DataRow>().Select(r => r["Size"] + " " + r["SizeFieldName"] + " " + r["Quantity"] + " " + r["OldNumber"]));
             Press(Form, Keys.F9);
             Assert.Equal(new[] { "该货号已超出该箱的数量，请检查！" }, Scan("T-NEAT", 3));
+            Assert.Equal(3, Lines.Rows.Count);
         }
 
         [Fact]

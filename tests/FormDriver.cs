@@ -14,7 +14,7 @@ namespace Torvoza.Wms.Tests
 {
     /// <summary>
     /// Drives WMS_BoxAdjustForm as a user does, on test rows (prefix T) that it puts in the database
-    /// and removes again. Box TB1 (warehouse TW) holds 5 of size 38 (S1) and label TL2 of size 40 (S3).
+    /// and removes again. Box TB1 (warehouse TW) holds 5 of size 38 (S1) and label TL2 of size 40 (S3); TL3 is in box TB6.
     /// </summary>
     public abstract class FormDriver : IDisposable
     {
@@ -32,7 +32,8 @@ namespace Torvoza.Wms.Tests
                 + " insert into Goods values ('T100', '跑鞋', 'TSC'); insert into Color values ('T1', '黑色');"
                 + " insert into SizeDict values ('TSC', '38', 'S1', 1), ('TSC', '39', 'S2', 2), ('TSC', '40', 'S3', 3);"
                 + " insert into Barcode values ('T-38', 'T100', 'T1', '', '38'), ('T-39', 'T100', 'T1', '', '39'), ('T-NEAT', 'T100', 'T1', '', ''), ('T-T2', 'T100', 'T2', '', '38');"
-                + " insert into GoodsLabel values ('TL1', 'T100', 'T1', '', '40', '', '1'), ('TL2', 'T100', 'T1', '', '40', 'TB1', '2');"
+                + " insert into GoodsLabel values ('TL1', 'T100', 'T1', '', '40', '', '1'), ('TL2', 'T100', 'T1', '', '40', 'TB1', '2'),"
+                + " ('TL3', 'T100', 'T1', '', '40', 'TB6', '2');"
                 + " insert into Boxes (BoxNo, Warehouse_No, BoxStatus, BoxType, BillID) values ('TB1', 'TW', '1', null, null),"
                 + " ('TB2', 'TW', '5', null, null), ('TB3', 'TW', '2', 'A', null), ('TB4', 'TW', '3', null, 'X1'), ('TB5', 'TW', '11', null, null), ('TB6', 'TW', '1', null, null);"
                 + " insert into BoxBill values ('TB5', 'WareDelivery', 'D1'), ('TB6', 'WarePureceipt', 'P1');"
