@@ -113,7 +113,7 @@ namespace Torvoza.Wms
             // an empty bill ID.
             if (_DsLoadInBill != null && _DsLoadInBill.Tables.Count > 0 && GenericCommon.IsHasRow(_DsLoadInBill.Tables["Main"]))
                 BillID = ConvertService.ConvertToString(_DsLoadInBill.Tables["Main"].Rows[0]["BillID"]);
-            BusinessCommon.RecordOperateLogData((short)0, "Torvoza.Wms.WMS_BoxAdjust.dll", "箱数量调整", "保存", savedBoxNo, BillID);
+            BusinessCommon.RecordOperateLogData(0, "Torvoza.Wms.WMS_BoxAdjust.dll", "箱数量调整", "保存", savedBoxNo, BillID);
 
             // A form opened with a shipping notice is a dialog. It closes with OK after one save,
             // while the standalone screen stays open for the next box.
@@ -296,8 +296,7 @@ namespace Torvoza.Wms
             {
                 if (_DsLoadInBill != null)
                 {
-                    DataSet dsDetail = _DsLoadInBill;
-                    DataRow goods = BusinessCommon.BillGetSizeDetailByGoodsColorLong(dsDetail.Tables["GoodsDetail"], dsDetail.Tables["SizeDetail"],
+                    DataRow goods = BusinessCommon.BillGetSizeDetailByGoodsColorLong(_DsLoadInBill.Tables["GoodsDetail"], _DsLoadInBill.Tables["SizeDetail"],
                         "GoodsDetailID", goodsIntegrateInputer1.barcodeScan1.GoodsNo, goodsIntegrateInputer1.barcodeScan1.ColorID,
                         goodsIntegrateInputer1.barcodeScan1.LongNo);
                     // The notice only limits additions. Removals are checked against the box's
@@ -317,7 +316,7 @@ namespace Torvoza.Wms
                         DataRow drBarCode = goodsIntegrateInputer1.barcodeScan1.Row;
                         DataSet ds = (DataSet)dgvBoxAdjust.DataSource;
 
-                        object sizeQuantity = 0;
+                        int sizeQuantity = 0;
                         string filters = string.Format("Goods_No = '{0}' And ColorID = '{1}' And Long = '{2}' And Size = '{3}'",
                                  drBarCode["Goods_No"], drBarCode["ColorID"], drBarCode["Long"], goodsIntegrateInputer1.barcodeScan1.GoodsSize);
                         DataRow dr2 = GenericCommon.GetDataRowByDataTableSelect(ds.Tables[0], filters);
@@ -331,7 +330,7 @@ namespace Torvoza.Wms
                             goodsIntegrateInputer1.barcodeScan1.SizeFieldName), filters));
                         if (dr2 != null)
                         {
-                            sizeQuantity = ConvertService.ConvertToInt(sizeQuantity) + ConvertService.ConvertToInt(dr2["Quantity"]);
+                            sizeQuantity = sizeQuantity + ConvertService.ConvertToInt(dr2["Quantity"]);
                         }
 
                         if (goodsIntegrateInputer1.barcodeScan1.Quantity > 0)
@@ -343,7 +342,7 @@ namespace Torvoza.Wms
                             // scan of 3 is refused. It is also refused when the scanned label
                             // already carries a box number.
                             if (ConvertService.ConvertToInt(goods[goodsIntegrateInputer1.barcodeScan1.SizeFieldName])
-                               < ConvertService.ConvertToInt(sizeQuantity) + goodsIntegrateInputer1.barcodeScan1.Quantity
+                               < sizeQuantity + goodsIntegrateInputer1.barcodeScan1.Quantity
                                || isExistOther)
                             {
                                 BusinessCommon.PlaySound("Ware_BarcodeError", "Ware_BarcodeErrorFile", goodsIntegrateInputer1.barcodeScan1.WarehouseNo);
@@ -455,12 +454,11 @@ namespace Torvoza.Wms
                 else
                 {
                     // In remove mode this is the row's running quantity minus this scan. For
-                    // example, Quantity -2 minus a scan of 3 gives -5. Negating it gives "5", so
+                    // example, Quantity -2 minus a scan of 3 gives -5. Negating it gives 5, so
                     // the removed total can be compared with the count already in the box.
-                    int oldnums = ConvertService.ConvertToInt(ConvertService.ConvertToInt(drBox["Quantity"]) - goodsIntegrateInputer1.barcodeScan1.Quantity);
-                    string oldstr = (-oldnums).ToString();
+                    int newQuantity = ConvertService.ConvertToInt(drBox["Quantity"]) - goodsIntegrateInputer1.barcodeScan1.Quantity;
                     // A running removal of 5 against a box count of 4 is refused.
-                    if (ConvertService.ConvertToInt(oldstr) > count)
+                    if (-newQuantity > count)
                     {
                         BusinessCommon.PlaySound("Ware_BarcodeError", "Ware_BarcodeErrorFile", goodsIntegrateInputer1.barcodeScan1.WarehouseNo, "该货号已超出该箱的数量，请检查！");
                         scanArgs.Cancel = true;
@@ -524,11 +522,10 @@ namespace Torvoza.Wms
                     // than to a grid row. It grows by one scan quantity for each size in the size
                     // list. It is compared with the whole box quantity taken from SelectBoxData,
                     // not with the per-size count.
-                    totalQuantitys += ConvertService.ConvertToInt(ConvertService.ConvertToInt(drSize["Quantity"]) - goodsIntegrateInputer1.barcodeScan1.Quantity);
-                    // With 3 sizes and a scan of 2, the totals go -2, -4, -6. Stripping the first
-                    // character turns each into the positive number that is compared with boxQty.
-                    string oldstr = totalQuantitys.ToString().Substring(1);
-                    if (ConvertService.ConvertToInt(oldstr) > boxQty)
+                    totalQuantitys += ConvertService.ConvertToInt(drSize["Quantity"]) - goodsIntegrateInputer1.barcodeScan1.Quantity;
+                    // With 3 sizes and a scan of 2, the totals go -2, -4, -6. Negating each gives
+                    // the positive number that is compared with boxQty.
+                    if (-totalQuantitys > boxQty)
                     {
                         BusinessCommon.ShowMessage(LanguageManager.GetLanguage(LanguageMenuCategory.Message, Assembly.GetName().Name, "该货号已超出该箱的数量，请检查！"), "");
                         // The rows this scan added for the earlier sizes are taken back.
@@ -628,10 +625,10 @@ namespace Torvoza.Wms
 
                 string status = ConvertService.ConvertToString(ds.Tables["Boxes"].Rows[0]["BoxStatus"]).Trim();
                 // Only box statuses 1, 2, 3 and 11 may be adjusted.
-                if (ConvertService.ConvertToString(status) != "1"
-                    && ConvertService.ConvertToString(status) != "2"
-                    && ConvertService.ConvertToString(status) != "3"
-                    && ConvertService.ConvertToString(status) != "11")
+                if (status != "1"
+                    && status != "2"
+                    && status != "3"
+                    && status != "11")
                 {
                     BusinessCommon.ShowMessage(LanguageManager.GetLanguage(LanguageMenuCategory.Message, Assembly.GetName().Name, "箱状态不符合"), "");
                     e.Cancel = true;
@@ -680,7 +677,7 @@ namespace Torvoza.Wms
                 // even when its own link columns are blank.
                 DataTable dtBoxBill = Fgs.Agent.Generic.SelectTableDataByID("BoxBill", "", "BoxNo", txtBoxNo.Text.Trim());
 
-                DataRow drWareDelivery = GenericCommon.GetDataRowByDataTableSelect(dtBoxBill, string.Format("AccBillType = 'WareDelivery'"));
+                DataRow drWareDelivery = GenericCommon.GetDataRowByDataTableSelect(dtBoxBill, "AccBillType = 'WareDelivery'");
                 if (drWareDelivery != null)
                 {
                     BusinessCommon.ShowMessage(LanguageManager.GetLanguage(LanguageMenuCategory.Message, Assembly.GetName().Name, 
@@ -689,7 +686,7 @@ namespace Torvoza.Wms
                     return;
                 }
                 
-                DataRow drPurceipt = GenericCommon.GetDataRowByDataTableSelect(dtBoxBill, string.Format("AccBillType = 'WarePureceipt'"));
+                DataRow drPurceipt = GenericCommon.GetDataRowByDataTableSelect(dtBoxBill, "AccBillType = 'WarePureceipt'");
                 if (drPurceipt != null)
                 {
                     BusinessCommon.ShowMessage(LanguageManager.GetLanguage(LanguageMenuCategory.Message, Assembly.GetName().Name, 
