@@ -237,7 +237,7 @@ namespace Torvoza.Wms
             GenericCommon.GridViewBestFitColumns(gvBoxAdjust);
         }
 
-        private void WMS_BoxAdjustForm1_Load(object sender, EventArgs e)
+        private void WMS_BoxAdjustForm_Load(object sender, EventArgs e)
         {
             ToolbarSetting();
             InitStatusBar();
@@ -319,7 +319,7 @@ namespace Torvoza.Wms
                         int sizeQuantity = 0;
                         string filters = string.Format("Goods_No = '{0}' And ColorID = '{1}' And Long = '{2}' And Size = '{3}'",
                                  drBarCode["Goods_No"], drBarCode["ColorID"], drBarCode["Long"], goodsIntegrateInputer1.barcodeScan1.GoodsSize);
-                        DataRow dr2 = GenericCommon.GetDataRowByDataTableSelect(ds.Tables[0], filters);
+                        DataRow drScanned = GenericCommon.GetDataRowByDataTableSelect(ds.Tables[0], filters);
                         filters = string.Format("Goods_No = '{0}' And ColorID = '{1}' And Long = '{2}'",
                             drBarCode["Goods_No"], drBarCode["ColorID"], drBarCode["Long"]);
                         // The scan is limited by the notice quantity. This sums the same goods,
@@ -328,9 +328,9 @@ namespace Torvoza.Wms
                         // whenever _DsLoadInBill is set, because Compute is called on it here.
                         sizeQuantity = ConvertService.ConvertToInt(_DtBill.Compute(string.Format("Sum({0})",
                             goodsIntegrateInputer1.barcodeScan1.SizeFieldName), filters));
-                        if (dr2 != null)
+                        if (drScanned != null)
                         {
-                            sizeQuantity = sizeQuantity + ConvertService.ConvertToInt(dr2["Quantity"]);
+                            sizeQuantity = sizeQuantity + ConvertService.ConvertToInt(drScanned["Quantity"]);
                         }
 
                         if (goodsIntegrateInputer1.barcodeScan1.Quantity > 0)
@@ -377,11 +377,11 @@ namespace Torvoza.Wms
 
             // This is true only when the scanned label is already in the box being adjusted. It is
             // false for every non-label scan.
-            bool drHadExistsBox = drGoodsLabel != null ? drGoodsLabel["BoxNo"].ToString() == txtBoxNo.Text.Trim() : false;
+            bool isLabelInThisBox = drGoodsLabel != null && drGoodsLabel["BoxNo"].ToString() == txtBoxNo.Text.Trim();
 
             // Removing by label is allowed only for a label that sits in this box, and adding only
             // for a label that is in no box.
-            if (goodsIntegrateInputer1.barcodeScan1.IsLabelScan && (rdgOption.SelectedIndex != 0 ? !drHadExistsBox : drGoodsLabel != null))
+            if (goodsIntegrateInputer1.barcodeScan1.IsLabelScan && (rdgOption.SelectedIndex != 0 ? !isLabelInThisBox : drGoodsLabel != null))
             {
                 BusinessCommon.PlaySound("Ware_BarcodeError", "Ware_BarcodeErrorFile", goodsIntegrateInputer1.barcodeScan1.WarehouseNo,
                     rdgOption.SelectedIndex != 0 ? "扫描标签不存在该箱" : "扫描标签已装箱");
@@ -432,10 +432,10 @@ namespace Torvoza.Wms
                         // A new remove line cannot take more than the box currently holds for this
                         // item, as returned by SelectCount.
                         if (goodsIntegrateInputer1.barcodeScan1.Quantity > count ||
-                            (drGoodsLabel != null && !drHadExistsBox))
+                            (drGoodsLabel != null && !isLabelInThisBox))
                         {
                             BusinessCommon.PlaySound("Ware_BarcodeError", "Ware_BarcodeErrorFile", goodsIntegrateInputer1.barcodeScan1.WarehouseNo,
-                                drGoodsLabel != null && !drHadExistsBox ? "扫描标签存在箱[" + drGoodsLabel["BoxNo"].ToString() + "]" : "该货号已超出该箱的数量，请检查！");
+                                drGoodsLabel != null && !isLabelInThisBox ? "扫描标签存在箱[" + drGoodsLabel["BoxNo"].ToString() + "]" : "该货号已超出该箱的数量，请检查！");
                             scanArgs.Cancel = true;
                             return;
                         }
@@ -922,7 +922,7 @@ namespace Torvoza.Wms
             this.KeyPreview = true;
             this.Name = "WMS_BoxAdjustForm";
             this.Text = "箱数量调整";
-            this.Load += new EventHandler(this.WMS_BoxAdjustForm1_Load);
+            this.Load += new EventHandler(this.WMS_BoxAdjustForm_Load);
             this.KeyDown += new KeyEventHandler(this.WMS_BoxAdjustForm_KeyDown);
             this.Controls.SetChildIndex(this.panelControl1, 0);
             this.Controls.SetChildIndex(this.goodsIntegrateInputer1, 0);
