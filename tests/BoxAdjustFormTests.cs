@@ -25,7 +25,7 @@ namespace Torvoza.Wms.Tests
         }
 
         [Fact]
-        public void Job1_OpensWithToolbarStatusBarAndGridThenExitCloses()
+        public void OpensWithToolbarStatusBarAndGridThenExitCloses()
         {
             Open();
             Assert.Equal(new[] { "保存", "退出" }, Field<ToolStrip>("barNavigation").Items.Cast<ToolStripItem>().Select(i => i.Text));
@@ -38,7 +38,7 @@ namespace Torvoza.Wms.Tests
         }
 
         [Fact]
-        public void Job2_EachBoxRefusalShowsItsMessageAndAGoodBoxLetsTheScanThrough()
+        public void EachBoxRefusalShowsItsMessageAndAGoodBoxLetsTheScanThrough()
         {
             OpenBox("");
             Assert.Equal(new[] { "请选择箱号！" }, Scan("T-38"));
@@ -59,7 +59,7 @@ namespace Torvoza.Wms.Tests
         }
 
         [Fact]
-        public void Job3_AddScanMakesOneLineThatTheSameBarcodeAddsTo()
+        public void AddScanMakesOneLineThatTheSameBarcodeAddsTo()
         {
             OpenBox("TB1");
             Scan("T-38");
@@ -70,7 +70,7 @@ namespace Torvoza.Wms.Tests
         }
 
         [Fact]
-        public void Job4_RemoveScanMakesANegativeLineAndMoreThanTheBoxHoldsIsRefused()
+        public void RemoveScanMakesANegativeLineAndMoreThanTheBoxHoldsIsRefused()
         {
             OpenBox("TB1", true);
             Assert.Equal(1, Field<RadioGroup>("rdgOption").SelectedIndex);
@@ -92,7 +92,7 @@ namespace Torvoza.Wms.Tests
         }
 
         [Fact]
-        public void Job5_LabelsMoveIntoTheBoxOrBackToStockOnceEach()
+        public void LabelsMoveIntoTheBoxOrBackToStockOnceEach()
         {
             OpenBox("TB1");
             Assert.Empty(Scan("TL1"));
@@ -120,7 +120,7 @@ namespace Torvoza.Wms.Tests
         }
 
         [Fact]
-        public void Job6_NeatCodeMakesALineForEachSizeAndRemovalIsCheckedAgainstTheBoxTotal()
+        public void NeatCodeMakesALineForEachSizeAndRemovalIsCheckedAgainstTheBoxTotal()
         {
             OpenBox("TB1");
             Assert.Empty(Scan("T-NEAT", 2));
@@ -132,7 +132,7 @@ namespace Torvoza.Wms.Tests
         }
 
         [Fact]
-        public void Job7_TheNoticeLimitsAdditionsAndSaveClosesTheDialogWithOK()
+        public void TheNoticeLimitsAdditionsAndSaveClosesTheDialogWithOK()
         {
             DataSet notice = new DataSet();
             notice.Tables.Add("Main").Columns.Add("BillID");
@@ -166,7 +166,7 @@ namespace Torvoza.Wms.Tests
         }
 
         [Fact]
-        public void Job8_AnEditedQuantityUpdatesTotalAndIsSavedAndDeleteAsksFirst()
+        public void AnEditedQuantityUpdatesTotalAndIsSavedAndDeleteAsksFirst()
         {
             OpenBox("TB1");
             Scan("T-38");
@@ -193,7 +193,7 @@ namespace Torvoza.Wms.Tests
         }
 
         [Fact]
-        public void Job9_SaveNeedsABoxAndLinesThenChangesTheBoxAndLogsIt()
+        public void SaveNeedsABoxAndLinesThenChangesTheBoxAndLogsIt()
         {
             Open();
             Assert.Equal(new[] { "请输入箱号！" }, ClickToolbar("保存"));
@@ -225,7 +225,7 @@ namespace Torvoza.Wms.Tests
         }
 
         [Fact]
-        public void Job10_F7HidesTheScannerF9SwitchesAddAndRemoveF8SwitchesTheScannerInput()
+        public void F7HidesTheScannerF9SwitchesAddAndRemoveF8SwitchesTheScannerInput()
         {
             Open();
             Control inputer = Field<Control>("goodsIntegrateInputer1");
@@ -256,7 +256,7 @@ namespace Torvoza.Wms.Tests
         }
 
         [Fact]
-        public void Job12_AStoredTranslationIsWhatTheMessageShows()
+        public void AStoredTranslationIsWhatTheMessageShows()
         {
             DbHelper.Execute("insert into LanguageText values ('test', 'Message', 'Torvoza.Wms.WMS_BoxAdjust', '箱状态不符合', 'Box status does not allow it')");
             OpenBox("TB2");
@@ -264,7 +264,7 @@ namespace Torvoza.Wms.Tests
         }
 
         [Fact]
-        public void Job13_SaveIsEnabledOnlyForAUserWithTheRight()
+        public void SaveIsEnabledOnlyForAUserWithTheRight()
         {
             Open("TU2");
             Assert.False(Field<ToolStrip>("barNavigation").Items[0].Enabled);
