@@ -464,7 +464,7 @@ namespace Torvoza.Wms
                         scanArgs.Cancel = true;
                         return;
                     }
-                    drBox["Quantity"] = ConvertService.ConvertToInt(drBox["Quantity"]) - goodsIntegrateInputer1.barcodeScan1.Quantity;
+                    drBox["Quantity"] = newQuantity;
                 }
                 drBox["BoxNo"] = txtBoxNo.Text;
                 drBox["Goods_No"] = goodsIntegrateInputer1.barcodeScan1.GoodsNo;
